@@ -188,12 +188,9 @@ public class CarBeh : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// PartFuel is not checked here.
-	/// </summary>
 	public bool IsUsePart(P.PART part)
 	{
-		return ( (PartBody == part) || (PartCabin == part) || (PartEngine == part) || (PartWheel == part) || (PartTrunk == part) );
+		return ( (PartBody == part) || (PartCabin == part) || (PartEngine == part) || (PartWheel == part) || (PartTrunk == part) || (PartFuel == part) );
 	}
 
 	/// <summary>
@@ -316,8 +313,7 @@ public class CarBeh : MonoBehaviour {
 	{
 		float t = (float)Armor/(float)ArmorMax;
 		int prob = (int)( Mathf.Lerp(0.5f, 0.04f, t)*100f);
-		// The range is 0..99 and the test is <=, so the real chance is prob+1 out of 100.
-		if( UnityEngine.Random.Range(0, 100) <= prob)
+		if( UnityEngine.Random.Range(0, 100) < prob)
 			return true;
 		else
 			return false;

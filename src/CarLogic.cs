@@ -246,8 +246,8 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         float frontW = 0;
         CarMovement.GetAngularVelocity(ref rearW, ref frontW);
 
-        // Smoke starts only on a grounded wheel spinning above 5; it is stopped only while still
-        // spinning fast in the air, so a slow airborne wheel keeps smoking.
+        // Smoke starts only on a grounded wheel spinning above 5; it stops whenever the wheel leaves
+        // the ground.
         if (CarMovement.WheelBack.TouchGround && !TireSmokeRear.isPlaying && Mathf.Abs(rearW) > 5)
         {
             TireSmokeRear.Play();
@@ -257,7 +257,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
                 TireSmokeMiddle.Play();
             }
         }
-        else if (!CarMovement.WheelBack.TouchGround && TireSmokeRear.isPlaying && Mathf.Abs(rearW) > 5)
+        else if (!CarMovement.WheelBack.TouchGround && TireSmokeRear.isPlaying)
         {
             TireSmokeRear.Stop();
 
@@ -302,7 +302,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
             TireSmokeFront.Play();
            
         }
-        else if (!CarMovement.WheelFront.TouchGround && TireSmokeFront.isPlaying && Mathf.Abs(frontW) > 5)
+        else if (!CarMovement.WheelFront.TouchGround && TireSmokeFront.isPlaying)
         {
             TireSmokeFront.Stop();
         }
@@ -364,11 +364,11 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
 
     void refreshParticleDamage()
     {
-        // Fraction of health lost: smoke from a third, fire from three quarters; at exactly 1 both
+        // Fraction of health lost: smoke from a third, fire from three quarters; at 1 or more both
         // stop.
         float healthLost = (1 - Params.HealthCurr / Params.Health);
 
-        if(healthLost == 1)
+        if(healthLost >= 1)
         {
             PSHealthFire.Stop();
             PSHealthSmoke.Stop();
@@ -392,8 +392,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         {
             CollectMoney++;
 
-            // Random.Range with ints excludes the top, so only the first two coin sounds play.
-            MonoBehaviourSingleton<SndManager>.Instance.playSfx(MonoBehaviourSingleton<GameController>.Instance.CoinsSound[UnityEngine.Random.Range(0, 2)], "Coin", false, 1f, 1f);//play different sounds
+            MonoBehaviourSingleton<SndManager>.Instance.playSfx(MonoBehaviourSingleton<GameController>.Instance.CoinsSound[UnityEngine.Random.Range(0, MonoBehaviourSingleton<GameController>.Instance.CoinsSound.Length)], "Coin", false, 1f, 1f);//play different sounds
         }
         else if (name.Equals("Fuel"))
         {

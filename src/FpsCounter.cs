@@ -33,7 +33,7 @@ public class FpsCounter : MonoBehaviour {
 			frames = 0;
 			lastInterval = timeNow;
 			
-			TxtFps.text = String.Empty;
+			TxtFps.text = fps.ToString("0");
 		}
 	}
 }

@@ -34,12 +34,10 @@ public class FrameShopLogic : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Only OnInitCompleted is unsubscribed here.
-    /// </summary>
     void OnDestroy()
     {
         IAPurchase.Instance.OnInitCompleted -= OnInitCompleted;
+        IAPurchase.Instance.OnTransactionEnd -= OnTransactionEnd;
     }
     public void OnInitCompleted()
     {

@@ -25,6 +25,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
     public void Awake() {
         SetupTerrain();
         SpawnCar();
+        CarLogic.PlaceTownEnd(new Vector3(Terrain.TerrainManager.FlatDistX, 0, 0));
         
         PlaySound();
     }

@@ -59,6 +59,7 @@ public class IAPurchase : MonoBehaviourSingleton<IAPurchase>
 			UM_InAppPurchaseManager.Client.OnServiceConnected += OnBillingConnectFinishedAction;
 			UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 			UM_InAppPurchaseManager.Client.OnRestoreFinished += OnPurchasesRestoreFinishedAction;
+			this.initProducts();
 			UM_InAppPurchaseManager.Client.Connect();
 		}
 	}
@@ -128,11 +129,18 @@ public class IAPurchase : MonoBehaviourSingleton<IAPurchase>
 
 	private void initProducts()
 	{
+		UM_InAppPurchaseManager.InAppProducts.Add(this.createProduct("com.renridex.apohils.noads", false));
+		UM_InAppPurchaseManager.InAppProducts.Add(this.createProduct("com.renridex.apohils.coins1", true));
+		UM_InAppPurchaseManager.InAppProducts.Add(this.createProduct("com.renridex.apohils.coins2", true));
+		UM_InAppPurchaseManager.InAppProducts.Add(this.createProduct("com.renridex.apohils.coins3", true));
 	}
 
 	private UM_InAppProduct createProduct(string id, bool isConsumable)
 	{
-		return null;
+		UM_InAppProduct product = new UM_InAppProduct();
+		product.id = id;
+		product.IsConsumable = isConsumable;
+		return product;
 	}
 
 	public void BuyProduct(int id)
@@ -154,6 +162,8 @@ public class IAPurchase : MonoBehaviourSingleton<IAPurchase>
 
 	public void OpenClose(bool open)
 	{
+		this.widget.gameObject.SetActive(open);
+		this.IsClose = !open;
 	}
 
 	public void DoNothing()

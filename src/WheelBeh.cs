@@ -19,6 +19,8 @@ public class WheelBeh : MonoBehaviour
 
     public bool TouchGround;
 
+    private int contacts;
+
     void Start()
     {
         WheelBody = GetComponent<Rigidbody2D>();
@@ -26,13 +28,15 @@ public class WheelBeh : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
+        contacts++;
         TouchGround = true;
     }
 
     void OnCollisionExit2D(Collision2D coll)
     {
-        // Any single exit clears the flag, even while another contact still touches.
-        TouchGround = false;
+        // The flag stays set while another contact still touches.
+        contacts--;
+        TouchGround = contacts > 0;
     }
 
 

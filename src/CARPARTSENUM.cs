@@ -1,0 +1,8 @@
+public enum CARPARTSENUM
+{
+    BODY,
+    ENGINE,
+    TRUNK,
+    TANK,
+    WHEELS
+}
