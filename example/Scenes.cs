@@ -61,7 +61,7 @@ public static class Scenes
 
     static void Camera(float size = 5f)
     {
-        UnityEngine.Camera cam = Add<UnityEngine.Camera>("Main Camera");
+        UnityEngine.Camera cam = Add<UnityEngine.Camera>("MainCamera");
         cam.orthographicSize = size;
         cam.gameObject.AddComponent<UICamera>();
     }

@@ -74,7 +74,7 @@ namespace UnityEngine
             Input.BeginFrame();
             foreach (Behaviour b in Live()) if (b.on && !b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
             Each("FixedUpdate");
-            foreach (Rigidbody2D body in Live().OfType<Rigidbody2D>().ToList()) body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
+            foreach (Rigidbody2D body in objects.Where(o => InScene(o) && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList()) body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             Each("Update");
             foreach (var due in invokes.Where(i => i.at <= Time.time).ToList())
             {
@@ -276,7 +276,7 @@ namespace UnityEngine
 
         static bool Serialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsNotSerialized || !CanSerialize(f.FieldType)) return false;
+            if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !CanSerialize(f.FieldType)) return false;
             return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
         }
 
@@ -284,7 +284,7 @@ namespace UnityEngine
         {
             if (t.IsArray) return CanSerialize(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return CanSerialize(t.GetGenericArguments()[0]);
-            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || ((t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType);
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)
