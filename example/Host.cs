@@ -113,6 +113,8 @@ public static class Host
         if (toggle != null) sb.Append(toggle.value ? " [on]" : " [off]");
         UIButton button = go.GetComponent<UIButton>();
         if (button != null) sb.Append(button.isEnabled ? " (button)" : " (button, disabled)");
+        ParticleSystem particles = go.GetComponent<ParticleSystem>();
+        if (particles != null && particles.isPlaying) sb.Append(" (playing)");
         foreach (AudioSource source in go.GetComponents<AudioSource>()) if (source.isPlaying) sb.Append(" plays " + source.clip.name);
         Vector3 local = go.transform.localPosition;
         if (local.x != 0 || local.y != 0) sb.Append(" at " + (Vector2)go.transform.position);

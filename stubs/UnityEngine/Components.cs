@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(); } }
 
@@ -91,12 +90,10 @@ namespace UnityEngine
         public int sortingLayerID;
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public Material material = new Material();
     }
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -123,10 +120,7 @@ namespace UnityEngine
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public class TextMesh : Component
-    {
-        public string text;
-    }
+    public class TextMesh : Component { }
 
     public class ScriptableObject : Object { }
 

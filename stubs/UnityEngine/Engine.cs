@@ -227,7 +227,6 @@ namespace UnityEngine
         }
 
         internal static void Later(MonoBehaviour target, string method, float delay) { invokes.Add((Time.time + delay, target, method)); }
-        internal static void CancelLater(MonoBehaviour target) { invokes.RemoveAll(i => i.target == target); }
 
         /// <summary>Instantiate: clones the hierarchy, copies serialized fields, points inner references at the clones.</summary>
         internal static Object Clone(Object original)
@@ -251,7 +250,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name);
             copy.active = source.active;
             copy.layer = source.layer;
-            copy.tag = source.tag;
             map[source] = copy;
             map[source.transform] = copy.transform;
             if (parent != null) copy.transform.SetParent(parent, false);

@@ -42,7 +42,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, kept, prefab;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -100,7 +99,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
@@ -124,7 +122,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string method, float time) { Engine.Later(this, method, time); }
-        public void CancelInvoke() { Engine.CancelLater(this); }
     }
 
     public class Transform : Component, IEnumerable

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static void Reset() { time = timeSinceLevelLoad = 0; }
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -36,7 +36,6 @@ namespace UnityEngine
         static Touch[] current = new Touch[0];
 
         public static Touch[] touches { get { return current; } }
-        public static int touchCount { get { return current.Length; } }
         public static Vector3 mousePosition { get; private set; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
