@@ -306,7 +306,8 @@ public class CarBeh : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Theft chance falls linearly with armour share: 50% at zero armour, 4% at ArmorMax; e.g.
+	/// Theft chance falls linearly with armour share: 50% at zero armour, 3% at ArmorMax (the int cast
+	/// truncates 3.9999998 to 3); e.g.
 	/// 60/275 gives about 40%.
 	/// </summary>
 	public bool CanBeSteal()

@@ -74,7 +74,7 @@ namespace UnityEngine
             Input.BeginFrame();
             foreach (Behaviour b in Live()) if (b.on && !b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
             Each("FixedUpdate");
-            foreach (Rigidbody2D body in objects.Where(o => InScene(o) && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList()) body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
+            foreach (Rigidbody2D body in objects.Where(Active).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList()) body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             Each("Update");
             foreach (var due in invokes.Where(i => i.at <= Time.time).ToList())
             {
@@ -90,7 +90,7 @@ namespace UnityEngine
 
         static void Each(string message)
         {
-            foreach (Behaviour b in Live().ToList()) if (b.on && b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, message, null);
+            foreach (Behaviour b in Live()) if (b.on && b.started && b.isActiveAndEnabled) Call(b, message, null);
         }
 
         static IEnumerable<Behaviour> Live()
@@ -109,7 +109,7 @@ namespace UnityEngine
         /// <summary>Sends a message to every live object in the scene, as OnApplicationPause is.</summary>
         public static void SendToAll(string method, object arg)
         {
-            foreach (GameObject go in objects.Where(InScene).ToList()) if (!go.destroyed && go.activeInHierarchy) Broadcast(go, method, arg);
+            foreach (GameObject go in objects.Where(Active).ToList()) if (Active(go)) Broadcast(go, method, arg);
         }
 
         static void Broadcast(GameObject go, string method, object arg)
@@ -159,6 +159,8 @@ namespace UnityEngine
 
         static bool InScene(GameObject go) { return !go.destroyed && !Root(go).prefab; }
 
+        static bool Active(GameObject go) { return InScene(go) && go.activeInHierarchy; }
+
         internal static void Walk(GameObject go, Action<GameObject> action)
         {
             action(go);
@@ -171,13 +173,13 @@ namespace UnityEngine
             if (building || go.destroyed) return;
             Walk(go, o =>
             {
-                bool live = InScene(o) && o.activeInHierarchy;
+                bool live = Active(o);
                 foreach (Behaviour b in o.components.OfType<Behaviour>().ToList())
                 {
                     if (b.destroyed) continue;
                     if (live && !b.awoken) { b.awoken = true; Call(b, "Awake", null); }
                     if (b.destroyed || o.destroyed) continue;
-                    bool on = o.activeInHierarchy && b.enabled && InScene(o);
+                    bool on = Active(o) && b.enabled;
                     if (on && !b.on) { b.on = true; Call(b, "OnEnable", null); }
                     else if (!on && b.on) { b.on = false; Call(b, "OnDisable", null); }
                 }
@@ -186,7 +188,7 @@ namespace UnityEngine
 
         internal static Object[] FindAll(Type type)
         {
-            List<Component> found = objects.Where(o => InScene(o) && o.activeInHierarchy)
+            List<Component> found = objects.Where(Active)
                 .SelectMany(o => o.components).Where(c => !c.destroyed && type.IsInstanceOfType(c))
                 .OrderByDescending(c => c.gameObject.id).ToList();
             Array array = Array.CreateInstance(type, found.Count);
