@@ -116,11 +116,12 @@ public class CameraManager : MonoBehaviourSingleton<CameraManager> {
             cam.orthographicSize = cam.orthographicSize + step;
             Vector3 LeftDown = cam.ScreenToWorldPoint(Vector3.zero);
             Vector3 RightUp = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-            // MaxSize is the last size before the view overflows both sides of either axis.
+            // Each pass checks one size and skips the next; MaxSize is the last checked size before the
+            // view overflows both sides of either axis.
             if ((BorderLeftDown.x > LeftDown.x && BorderRightUp.x < RightUp.x) || 
                 (BorderLeftDown.y > LeftDown.y && BorderRightUp.y < RightUp.y))
             {
-                MaxSize = cam.orthographicSize - step;
+                MaxSize = cam.orthographicSize - 2 * step;
                 break;
             }
             else

@@ -49,9 +49,9 @@ public class CarHud : MonoBehaviour {
 
         float dirDecrease = 0.1f;
 
-        // With neither paddle of this pair held, dir eases back toward 0 by 0.1 per step without
-        // overshooting.
-        if (PaddleSpeed == 0 && PaddleBreak == 0)
+        // With no paddle held, this block and the one below each ease dir back toward 0 by 0.1
+        // without overshooting.
+        if (PaddleSpeed == 0 && PaddleBreak == 0 && PaddleSpeed2 == 0 && PaddleBreak2 == 0)
         {
             if (Car.dir > 0)
             {
@@ -63,8 +63,6 @@ public class CarHud : MonoBehaviour {
             }
         }
 
-        // Both pairs act on the same Car, so holding a paddle in one pair still lets the other
-        // pair's idle branch pull dir back.
         if (PaddleSpeed2 == 1)
         {
             Car.dir = Mathf.Clamp(Car.dir + 0.1f, 0, 1);
@@ -76,7 +74,7 @@ public class CarHud : MonoBehaviour {
             Car.AddAirBreak();
         }
 
-        if (PaddleSpeed2 == 0 && PaddleBreak2 == 0)
+        if (PaddleSpeed == 0 && PaddleBreak == 0 && PaddleSpeed2 == 0 && PaddleBreak2 == 0)
         {
             if (Car.dir > 0)
             {

@@ -13,7 +13,8 @@ public class FrameTasks : MonoBehaviour
     }
 
     /// <summary>
-    /// The listener is also added in OnEnable, so on first activation it is registered twice.
+    /// OnEnable also adds the listener, and AddListener keeps a single copy; this one restores it
+    /// after a scene load has cleared the list.
     /// </summary>
     void Start()
     {

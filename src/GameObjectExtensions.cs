@@ -90,9 +90,9 @@ public static class GameObjectExtensions
 
 	public static void RemoveAllChildren(this GameObject parent, float time)
 	{
-		for (int i = parent.transform.childCount; i > 0; i = parent.transform.childCount)
+		for (int i = parent.transform.childCount - 1; i >= 0; i--)
 		{
-			UnityEngine.Object.Destroy(parent.transform.GetChild(0).gameObject, time);
+			UnityEngine.Object.Destroy(parent.transform.GetChild(i).gameObject, time);
 		}
 	}
 

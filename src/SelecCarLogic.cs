@@ -62,6 +62,7 @@ public class SelecCarLogic : MonoBehaviour
 
     public void ShowAd()
     {
+        MonoBehaviourSingleton<AdsManager>.Instance.OnAdWatchedReward -= OnAdWatchedReward;
         MonoBehaviourSingleton<AdsManager>.Instance.OnAdWatchedReward += OnAdWatchedReward;
         MonoBehaviourSingleton<AdsManager>.Instance.Show(AdsManager.ADS_TYPE.AT_REWARD);
     }

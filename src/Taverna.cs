@@ -29,9 +29,13 @@ public class Taverna : MonoBehaviour
 
 	public void ClickBuy()
 	{
+		if (SaveSingleton.Instance.money < 1000)
+			return;
 		SaveSingleton.Instance.money -= 1000;
 		SaveSingleton.Instance.scratch ++;
 		SaveSingleton.Instance.save();
+		TxtGold.text = SaveSingleton.Instance.money.ToString();
+		TxtScratch.text = SaveSingleton.Instance.scratch.ToString();
 	}
 
 	public void ClickBackScratch()

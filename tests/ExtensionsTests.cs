@@ -18,9 +18,12 @@ public class ExtensionsTests : GameTest
         Assert.Equal(new[] { c }, root.GetAllChildren("c"));
         root.RemoveAllChildrenImmediate("c");
         Assert.Equal(new[] { a }, root.GetAllChildren());
+        a.RemoveAllChildren(0.5f);
+        Assert.True(b != null);
+        Host.Do("frames 31");
+        Assert.True(b == null);
         root.RemoveAllChildrenImmediate();
         Assert.Equal(0, root.transform.childCount);
-        Assert.True(b == null);
     }
 
     [Fact]

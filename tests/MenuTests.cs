@@ -174,6 +174,9 @@ public class MenuTests : GameTest
         Advertisement.NextResult = ShowResult.Skipped;
         Type("click " + Menu + "FrameSelectCar/Ad ShowAd");
         Assert.Equal(4000, Save.TotalGold);
+        Advertisement.NextResult = ShowResult.Finished;
+        Type("click " + Menu + "FrameSelectCar/Ad ShowAd");
+        Assert.Equal(8000, Save.TotalGold);
     }
 
     [Fact]

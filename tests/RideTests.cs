@@ -27,7 +27,8 @@ public class RideTests : GameTest
         Assert.Equal(30f, car.Params.MaxFuel);
 
         WheelJoint2D joint = Find(Car + "Body").GetComponents<WheelJoint2D>()[0];
-        Type("press CarHud/Speed0\nframes 1");
+        Type("press CarHud/Speed0\nframes 3");
+        Assert.Equal(0.3f, GameController.Instance.CarHud.Car.dir, 3);
         Assert.True(joint.useMotor);
         Assert.Equal(-800f, joint.motor.motorSpeed);
         Assert.Equal(3200f, joint.motor.maxMotorTorque);

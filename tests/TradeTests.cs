@@ -92,15 +92,18 @@ public class TradeTests : GameTest
     public void MoneyPacksAndTheTavernasScratchCards()
     {
         Play("Trade");
-        SaveSingleton.Instance.money = 5000;
+        SaveSingleton.Instance.money = 1500;
         Type(ToHilltop + "\nclick ShopTown/Taverna ClickTaverna\nframes 1");
-        Type("click Taverna/Buy ClickBuy\nclick Taverna/Pack1 Click1Scratch\nclick Taverna/Pack2 Click2Scratch\nclick Taverna/Pack7 Click7Scratch");
-        Assert.Equal(4000, SaveSingleton.Instance.money);
+        Type("click Taverna/Buy ClickBuy\nclick Taverna/Buy ClickBuy");
+        Assert.Equal("500", Get<UILabel>("Taverna/Gold").text);
+        Assert.Equal("1", Get<UILabel>("Taverna/Scratch").text);
+        Type("click Taverna/Pack1 Click1Scratch\nclick Taverna/Pack2 Click2Scratch\nclick Taverna/Pack7 Click7Scratch");
+        Assert.Equal(500, SaveSingleton.Instance.money);
         Assert.Equal("11", Get<UILabel>("Taverna/Scratch").text);
         Type("click Taverna/Close Close\nclick ShopTown/Close Close\nclick UIMap/Bank Open\nframes 1\nclick ShopMoney/Basic ClickBasic\nclick ShopMoney/Premium ClickPremium\nclick ShopMoney/Extra ClickExtra");
-        Assert.Equal("66500", Get<UILabel>("ShopMoney/Gold").text);
+        Assert.Equal("63000", Get<UILabel>("ShopMoney/Gold").text);
         Restart();
-        Assert.Equal(66500, SaveSingleton.Instance.money);
+        Assert.Equal(63000, SaveSingleton.Instance.money);
         Assert.Equal(11, SaveSingleton.Instance.scratch);
     }
 
