@@ -47,11 +47,11 @@ public class CarCollision : MonoBehaviour
         // Trigger names decide the outcome: the storm loses the run, the city end wins it.
         if (other.name.Equals("StormCollider"))
         {
-            MonoBehaviourSingleton<GameController>.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Lose);
+            GameController.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Lose);
         }
         else if (other.name.Equals("CityEnd"))
         {
-            MonoBehaviourSingleton<GameController>.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Win);
+            GameController.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Win);
         }
     }
 }

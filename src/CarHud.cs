@@ -107,7 +107,7 @@ public class CarHud : MonoBehaviour {
         SprFualBar.fillAmount = CarLogic.Params.CurrentFuel / CarLogic.Params.MaxFuel;
         // Progress is distance over the flat run plus 100; e.g. 450 of FlatDistX 900 fills 0.45. A
         // zero MaxFuel gives NaN in the fuel bar.
-        ProgressFill.fillAmount = CarLogic.TotalDistance / (MonoBehaviourSingleton<GameController>.Instance.Terrain.TerrainManager.FlatDistX + 100);
+        ProgressFill.fillAmount = CarLogic.TotalDistance / (GameController.Instance.Terrain.TerrainManager.FlatDistX + 100);
     }
 
     public void OnQuitClick()

@@ -64,7 +64,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         }
 
         // Starting gap to the storm; the storm is later kept no farther than this.
-        MaxDistanceToStorm = Vector2.Distance(transBody.position, MonoBehaviourSingleton<GameController>.Instance.ParticleStorm.position);
+        MaxDistanceToStorm = Vector2.Distance(transBody.position, GameController.Instance.ParticleStorm.position);
     }
 
 	void _AllowEndCheck()
@@ -155,7 +155,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
             if (Params.CurrentFuel <= 0 && rigiBody.velocity.x < 2.5f ||
                Mathf.Abs(rigiBody.velocity.x) < 1 && CarMovement.wheelOnAir())
             {
-                MonoBehaviourSingleton<GameController>.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Lose);
+                GameController.Instance.CarHud.WinLosePopup.Show(true, WinLosePopup.State.Lose);
             }
         }
 
@@ -166,7 +166,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
 
         FarthestPoint = LastPosition.x > FarthestPoint ? LastPosition.x : FarthestPoint;
 
-        MonoBehaviourSingleton<GameController>.Instance.Bg.UpdateBg(distance);
+        GameController.Instance.Bg.UpdateBg(distance);
     }
 
     public void StartRide()
@@ -180,7 +180,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         putEnd = false;
 
         // Town start is placed at a fixed world position each ride.
-        MonoBehaviourSingleton<GameController>.Instance.TownStart.position = new Vector3(-61.7f, 9.6f, -0.54f);
+        GameController.Instance.TownStart.position = new Vector3(-61.7f, 9.6f, -0.54f);
 
         // farCarX begins 1000 units behind the body.
         farCarX = rigiBody.transform.position.x - 1000;
@@ -197,8 +197,8 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
 
         putEnd = true;
 
-        MonoBehaviourSingleton<GameController>.Instance.TownEnd.position =
-            origin + new Vector3(75, 9, MonoBehaviourSingleton<GameController>.Instance.TownStart.position.z);
+        GameController.Instance.TownEnd.position =
+            origin + new Vector3(75, 9, GameController.Instance.TownStart.position.z);
     }
 
     void FixedUpdate()
@@ -214,17 +214,17 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         // The storm creeps right at about 20 units per second while within its starting gap.
         float deltaVelocity = 20 * Time.smoothDeltaTime;
 
-        Vector3 pos = MonoBehaviourSingleton<GameController>.Instance.ParticleStorm.position;
+        Vector3 pos = GameController.Instance.ParticleStorm.position;
         if (Vector2.Distance(pos, transBody.position) <= MaxDistanceToStorm)
         {
             pos.x += deltaVelocity;
-            MonoBehaviourSingleton<GameController>.Instance.ParticleStorm.position = pos;
+            GameController.Instance.ParticleStorm.position = pos;
 
-            pos = MonoBehaviourSingleton<GameController>.Instance.BigRock.transform.position;
+            pos = GameController.Instance.BigRock.transform.position;
             pos.x += deltaVelocity;
             // The rock tracks the car's height so it stays level with it.
             pos.y = transBody.position.y;
-            MonoBehaviourSingleton<GameController>.Instance.BigRock.transform.position = pos;
+            GameController.Instance.BigRock.transform.position = pos;
         }
         else
         {
@@ -234,12 +234,12 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
             deltaVelocity = d - MaxDistanceToStorm + 1;
 
             pos.x += deltaVelocity;
-            MonoBehaviourSingleton<GameController>.Instance.ParticleStorm.position = pos;
+            GameController.Instance.ParticleStorm.position = pos;
 
-            pos = MonoBehaviourSingleton<GameController>.Instance.BigRock.transform.position;
+            pos = GameController.Instance.BigRock.transform.position;
             pos.x += deltaVelocity;
             pos.y = transBody.position.y;
-            MonoBehaviourSingleton<GameController>.Instance.BigRock.transform.position = pos;
+            GameController.Instance.BigRock.transform.position = pos;
         }
 
         float rearW = 0;
@@ -346,7 +346,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
             Params.HealthCurr -= Params.DamageFactor * deltaVel * 0.4f;
             refreshParticleDamage();
 
-            MonoBehaviourSingleton<SndManager>.Instance.playSfx(MonoBehaviourSingleton<GameController>.Instance.CollisionSound, "Collision", false, 0.4f, 1f);
+            SndManager.Instance.playSfx(GameController.Instance.CollisionSound, "Collision", false, 0.4f, 1f);
         }
     }
 
@@ -392,14 +392,14 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         {
             CollectMoney++;
 
-            MonoBehaviourSingleton<SndManager>.Instance.playSfx(MonoBehaviourSingleton<GameController>.Instance.CoinsSound[UnityEngine.Random.Range(0, MonoBehaviourSingleton<GameController>.Instance.CoinsSound.Length)], "Coin", false, 1f, 1f);//play different sounds
+            SndManager.Instance.playSfx(GameController.Instance.CoinsSound[UnityEngine.Random.Range(0, GameController.Instance.CoinsSound.Length)], "Coin", false, 1f, 1f);//play different sounds
         }
         else if (name.Equals("Fuel"))
         {
             // Refuel never exceeds the tank size.
             Params.CurrentFuel = Mathf.Clamp( Params.CurrentFuel + data.FuelToRestore, 0, Params.MaxFuel);
 
-            MonoBehaviourSingleton<SndManager>.Instance.playSfx(MonoBehaviourSingleton<GameController>.Instance.FuelSound, "Fuel", false, 1f, 1f);
+            SndManager.Instance.playSfx(GameController.Instance.FuelSound, "Fuel", false, 1f, 1f);
         }
     }
 }

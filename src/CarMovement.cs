@@ -66,11 +66,11 @@ public class CarMovement : MonoBehaviour {
         // writes them.
         if (CarID == 0)
         {
-            if (MonoBehaviourSingleton<GameController>.Instance.CarHud.PaddleSpeed2 > 0)
+            if (GameController.Instance.CarHud.PaddleSpeed2 > 0)
             {
                 torqueDir = 1;
             }
-            else if (MonoBehaviourSingleton<GameController>.Instance.CarHud.PaddleBreak2 > 0)
+            else if (GameController.Instance.CarHud.PaddleBreak2 > 0)
             {
                 torqueDir = -1;
             }
@@ -81,11 +81,11 @@ public class CarMovement : MonoBehaviour {
         }
         else
         {
-            if (MonoBehaviourSingleton<GameController>.Instance.CarHud.PaddleSpeed > 0)
+            if (GameController.Instance.CarHud.PaddleSpeed > 0)
             {
                 torqueDir = 1;
             }
-            else if (MonoBehaviourSingleton<GameController>.Instance.CarHud.PaddleBreak > 0)
+            else if (GameController.Instance.CarHud.PaddleBreak > 0)
             {
                 torqueDir = -1;
             }

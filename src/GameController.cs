@@ -33,8 +33,8 @@ public class GameController : MonoBehaviourSingleton<GameController>
 	private void PlaySound() {
         // The int Random.Range excludes its upper bound, so WindSound needs at least 3 clips and
         // EngineSound at least 2.
-        MonoBehaviourSingleton<SndManager>.Instance.playSfx(WindSound[Random.Range( 0, 3)], "Wind", true, 1f, 1f);
-        MonoBehaviourSingleton<SndManager>.Instance.playSfx(EngineSound[Random.Range( 0, 2)], "Engine", true, 1f, 1f);
+        SndManager.Instance.playSfx(WindSound[Random.Range( 0, 3)], "Wind", true, 1f, 1f);
+        SndManager.Instance.playSfx(EngineSound[Random.Range( 0, 2)], "Engine", true, 1f, 1f);
     }
 
     private void SetupTerrain()

@@ -13,16 +13,16 @@ public class ItemCollision : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (MonoBehaviourSingleton<GameController>.Instance.Terrain.PrefabManager != null)
+        if (GameController.Instance.Terrain.PrefabManager != null)
         {
-            if (MonoBehaviourSingleton<GameController>.Instance.Terrain.PrefabManager.Pool != null)
+            if (GameController.Instance.Terrain.PrefabManager.Pool != null)
             {
                 // Removed from the terrain pool, when one exists, before the effect is applied.
-                MonoBehaviourSingleton<GameController>.Instance.Terrain.PrefabManager.Pool.Remove(gameObject);
+                GameController.Instance.Terrain.PrefabManager.Pool.Remove(gameObject);
             }
         }
 
-        MonoBehaviourSingleton<CarLogic>.Instance.CollisionItem(name, Data);
+        CarLogic.Instance.CollisionItem(name, Data);
     }
 
     [System.Serializable]

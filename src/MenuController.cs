@@ -20,7 +20,7 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 	{
 		SelectCarLogic = FrameSelectCar.GetComponent<SelecCarLogic>();
 		ShowFrameTasks();
-		MonoBehaviourSingleton<AdsManager>.Instance.Show(AdsManager.ADS_TYPE.AT_FORCE);
+		AdsManager.Instance.Show(AdsManager.ADS_TYPE.AT_FORCE);
 	}
 
 	public void OnEnable()
@@ -33,7 +33,7 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 
 	public void ShowFrameSelectCar()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameTasks.SetActive(false);
 		FrameSelectCar.SetActive(true);
 		FrameShop.SetActive(false);
@@ -43,7 +43,7 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 
 	public void ShowFrameTasks()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameTasks.SetActive(true);
 		FrameSelectCar.SetActive(false);
 		FrameShop.SetActive(false);
@@ -53,7 +53,7 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 
 	public void ShowFrameShop()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameShop.SetActive(true);
 		FrameOptions.SetActive(false);
 		FrameExit.SetActive(false);
@@ -61,13 +61,13 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 
 	public void HideFrameShop()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameShop.SetActive(false);
 	}
 
 	public void ShowFrameOptions()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameOptions.SetActive(true);
 		FrameShop.SetActive(false);
 		FrameExit.SetActive(false);
@@ -75,25 +75,25 @@ public class MenuController : MonoBehaviourSingleton<MenuController>
 
 	public void HideFrameOptions()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameOptions.SetActive(false);
 	}
 
 	public void ShowFrameExit()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameExit.SetActive(true);
 	}
 
 	public void HideFrameExit()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		FrameExit.SetActive(false);
 	}
 
 	public void ExitGame()
 	{
-		MonoBehaviourSingleton<SndManager>.Instance.PlayClick();
+		SndManager.Instance.PlayClick();
 		Application.Quit();
 	}
 }

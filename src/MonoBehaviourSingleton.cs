@@ -9,26 +9,26 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : Component
 	{
 		get
 		{
-			if (MonoBehaviourSingleton<T>._instance == null)
+			if (_instance == null)
 			{
 				T[] array = Object.FindObjectsOfType(typeof(T)) as T[];
 				if (array.Length > 0)
 				{
-					MonoBehaviourSingleton<T>._instance = array[0];
+					_instance = array[0];
 				}
 				if (array.Length > 1)
 				{
 					Debug.LogError("There is more than one " + typeof(T).Name + " in the scene.");
 				}
-				if (MonoBehaviourSingleton<T>._instance == null)
+				if (_instance == null)
 				{
 					GameObject obj = new GameObject();
 					T val = obj.AddComponent<T>();
 					obj.name = typeof(T).Name;
-					MonoBehaviourSingleton<T>._instance = val;
+					_instance = val;
 				}
 			}
-			return MonoBehaviourSingleton<T>._instance;
+			return _instance;
 		}
 	}
 }

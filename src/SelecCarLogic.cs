@@ -52,24 +52,24 @@ public class SelecCarLogic : MonoBehaviour
 
     public void BackToTasksClick()
     {
-        MonoBehaviourSingleton<MenuController>.Instance.ShowFrameTasks();
+        MenuController.Instance.ShowFrameTasks();
     }
 
     public void ShopClick()
     {
-        MonoBehaviourSingleton<MenuController>.Instance.ShowFrameShop();
+        MenuController.Instance.ShowFrameShop();
     }
 
     public void ShowAd()
     {
-        MonoBehaviourSingleton<AdsManager>.Instance.OnAdWatchedReward -= OnAdWatchedReward;
-        MonoBehaviourSingleton<AdsManager>.Instance.OnAdWatchedReward += OnAdWatchedReward;
-        MonoBehaviourSingleton<AdsManager>.Instance.Show(AdsManager.ADS_TYPE.AT_REWARD);
+        AdsManager.Instance.OnAdWatchedReward -= OnAdWatchedReward;
+        AdsManager.Instance.OnAdWatchedReward += OnAdWatchedReward;
+        AdsManager.Instance.Show(AdsManager.ADS_TYPE.AT_REWARD);
     }
 
     public void OnAdWatchedReward()
     {
-        MonoBehaviourSingleton<AdsManager>.Instance.OnAdWatchedReward -= OnAdWatchedReward;
+        AdsManager.Instance.OnAdWatchedReward -= OnAdWatchedReward;
         PersistenceData.Instance.SaveData.TotalGold += 2000 * (PersistenceData.Instance.SaveData.CurrentCar + 1);
     }
 }

@@ -32,7 +32,7 @@ public class WinLosePopup : MonoBehaviour
         Lose.SetActive(state == State.Lose);
         gameObject.SetActive(true);
 
-        CarLogic carLogic = MonoBehaviourSingleton<GameController>.Instance.CarLogic;
+        CarLogic carLogic = GameController.Instance.CarLogic;
         carLogic.ride = false;
 
         SaveData saveData = PersistenceData.Instance.SaveData;
