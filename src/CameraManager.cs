@@ -45,8 +45,7 @@ public class CameraManager : MonoBehaviourSingleton<CameraManager> {
         if (InputController.Instance.IsUIBeh()) {
             return;
         }
-        float fSpeed = 1.0f;
-        fSpeed = 3.3f;
+        float fSpeed = 3.3f;
 
         foreach (Touch ltouch in Input.touches) {
             if (ltouch.phase == TouchPhase.Moved || ltouch.phase == TouchPhase.Stationary) {

@@ -312,7 +312,7 @@ public class CarBeh : MonoBehaviour {
 	/// </summary>
 	public bool CanBeSteal()
 	{
-		float t = (float)Armor/(float)ArmorMax;
+		float t = (float)Armor/ArmorMax;
 		int prob = (int)( Mathf.Lerp(0.5f, 0.04f, t)*100f);
 		if( UnityEngine.Random.Range(0, 100) < prob)
 			return true;

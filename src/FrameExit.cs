@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class FrameExit : MonoBehaviour
 {
-    public FrameExit()
-    {
-    }
-
     /// <summary>
     /// The back listener is held only while the frame is active, so a hidden frame never reacts to
     /// back.

@@ -9,10 +9,7 @@ public class FrameOptions : MonoBehaviour
     public GameObject MusicOn;
     public GameObject SoundOff;
     public GameObject MusicOff;
-        
-    public FrameOptions()
-    {
-    }
+
     void OnEnable()
     {
         HardwareButtonService.AddListener(BackClicked);

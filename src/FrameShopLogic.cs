@@ -3,10 +3,7 @@ using UnityEngine;
 public class FrameShopLogic : MonoBehaviour
 {
     public UILabel[] productCost;
-    
-    public FrameShopLogic()
-    {
-    }
+
     void OnEnable()
     {
         HardwareButtonService.AddListener(BackClicked);

@@ -7,11 +7,6 @@ public class FrameTasks : MonoBehaviour
     public UIToggle truck;
     public UIToggle semitruck;
 
-    public FrameTasks()
-    {
-
-    }
-
     /// <summary>
     /// OnEnable also adds the listener, and AddListener keeps a single copy; this one restores it
     /// after a scene load has cleared the list.

@@ -50,13 +50,13 @@ public class GameController : MonoBehaviourSingleton<GameController>
     {
         int carId = PersistenceData.Instance.SaveData.CurrentCar;
         
-        GameObject car = GameObject.Instantiate(Cars[carId]) as GameObject;
+        GameObject car = GameObject.Instantiate(Cars[carId]);
         Vector3 pos = car.transform.position;
         pos.x -= 10;
         car.transform.position = pos;
         car.GetComponent<CarMovement>().CarID = 0;
 
-        car = GameObject.Instantiate(Cars[carId]) as GameObject;
+        car = GameObject.Instantiate(Cars[carId]);
 
         CarHud.Init(car);
 

@@ -20,7 +20,7 @@ public static class GameObjectExtensions
 		{
 			return transform.GetComponent<T>();
 		}
-		return (T)((object)null);
+		return null;
 	}
 
 	public static GameObject GetNamedChildren(this GameObject parent, string childName)
@@ -66,7 +66,7 @@ public static class GameObjectExtensions
 				return namedChildrenRecursively.GetComponent<T>();
 			}
 		}
-		return (T)((object)null);
+		return null;
 	}
 
 	public static void RemoveAllChildrenImmediate(this GameObject parent)

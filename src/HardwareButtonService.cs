@@ -10,15 +10,13 @@ public class HardwareButtonService : MonoBehaviourSingleton<HardwareButtonServic
 	{
 		if (Input.GetKeyDown(KeyCode.Escape) && OnBackButtonClickedListeners.Count > 0)
 		{
-			int index = OnBackButtonClickedListeners.Count - 1;
-			OnBackButtonClickedListeners[index]();
+			OnBackButtonClickedListeners[OnBackButtonClickedListeners.Count - 1]();
 		}
 	}
 
 	public static void AddListener(Action onBackButtonCallback)
 	{
-		int num = OnBackButtonClickedListeners.FindIndex((Action p) => p == onBackButtonCallback);
-		if (num == -1)
+		if (OnBackButtonClickedListeners.FindIndex((Action p) => p == onBackButtonCallback) == -1)
 		{
 			OnBackButtonClickedListeners.Add(onBackButtonCallback);
 		}

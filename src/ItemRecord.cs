@@ -32,9 +32,9 @@ public class ItemRecord : MonoBehaviour
 		{
 			text = "obj0" + num;
 		}
-		base.gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Goods/" + text);
-		base.gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().MakePixelPerfect();
-		base.gameObject.transform.FindChild("ItemSprite").localScale = new Vector3(0.3f, 0.3f, 0.3f);
+		gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Goods/" + text);
+		gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().MakePixelPerfect();
+		gameObject.transform.FindChild("ItemSprite").localScale = new Vector3(0.3f, 0.3f, 0.3f);
 	}
 
 	public void RefreshAmount(int tCap, int cCap)

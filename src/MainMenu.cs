@@ -4,6 +4,6 @@ public class MainMenu : MonoBehaviour
 {
 	public void PlayGame()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

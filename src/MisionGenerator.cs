@@ -8,20 +8,19 @@ public class MisionGenerator : MonoBehaviour
 
 	private void OnEnable()
 	{
-		NGUITools.DestroyChildren(base.gameObject.transform);
+		NGUITools.DestroyChildren(transform);
 		for (int i = 0; i < 3; i++)
 		{
 			GenerateMision();
 		}
-		base.GetComponent<UIGrid>().Reposition();
+		GetComponent<UIGrid>().Reposition();
 	}
 
 	public void GenerateMision()
 	{
 		MisionPrefab.SetActive(false);
-		GameObject gameObject = NGUITools.AddChild(base.gameObject, MisionPrefab);
-		gameObject.SetActive(true);
-		FrameItemLogic component = gameObject.GetComponent<FrameItemLogic>();
-		component.GenerateMission(carId);
+		GameObject mission = NGUITools.AddChild(gameObject, MisionPrefab);
+		mission.SetActive(true);
+		mission.GetComponent<FrameItemLogic>().GenerateMission(carId);
 	}
 }

@@ -23,9 +23,8 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : Component
 				if (_instance == null)
 				{
 					GameObject obj = new GameObject();
-					T val = obj.AddComponent<T>();
+					_instance = obj.AddComponent<T>();
 					obj.name = typeof(T).Name;
-					_instance = val;
 				}
 			}
 			return _instance;

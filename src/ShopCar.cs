@@ -385,7 +385,7 @@ public class ShopCar : MonoBehaviour {
 		txtStatsMoney.text 		= SaveSingleton.Instance.money.ToString();
 		txtStatsCapacity.text 	= Car.GetTrunkCapacity().ToString() + " / " + Car.Capacity.ToString();
 
-		SprSpeed.fillAmount = (float)Car.Speed/(float)Car.SpeedMax;
-		SprArmor.fillAmount = (float)Car.Armor/(float)Car.ArmorMax;
+		SprSpeed.fillAmount = (float)Car.Speed/Car.SpeedMax;
+		SprArmor.fillAmount = (float)Car.Armor/Car.ArmorMax;
 	}
 }

@@ -92,7 +92,7 @@ public class ShopTown : MonoBehaviour
 		for(int i = 0; i < size; i ++)
 		{
 			Item.GoodType tag = (Item.GoodType)(i + 1);
-			GameObject prefab = (GameObject)GameObject.Instantiate(this.ItemRecord);
+			GameObject prefab = GameObject.Instantiate(this.ItemRecord);
 			prefab.transform.parent = gridTown.transform;
 			prefab.transform.localScale = new Vector3(1,1,1);
 			prefab.GetComponent<ItemRecord>().Init(this , tag);
@@ -125,7 +125,7 @@ public class ShopTown : MonoBehaviour
 			else
 				profitVal = Random.Range((int)Consts.MIN_PRICE.x,(int)Consts.MIN_PRICE.y);
 
-			rec.Refresh(townVal, carVal, profitVal, (int)((float)profitVal * ((float)(Random.Range((int)Consts.SELL_PRICE_PROB.x, (int)Consts.SELL_PRICE_PROB.y) * 0.01f))));
+			rec.Refresh(townVal, carVal, profitVal, (int)(profitVal * (Random.Range((int)Consts.SELL_PRICE_PROB.x, (int)Consts.SELL_PRICE_PROB.y) * 0.01f)));
 		}
 	}
 	

@@ -5,7 +5,6 @@ public class iOSBasicPlugin
 {
 	public static bool IsInternet()
 	{
-		bool flag = Application.internetReachability != NetworkReachability.NotReachable;
-		return flag;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 }
