@@ -178,12 +178,12 @@ public class CarBeh : MonoBehaviour {
 	/// </summary>
 	public void Load()
 	{
-		string[] temp = SaveSingleton.Instance.carItem.Split('|');
+		string[] amounts = SaveSingleton.Instance.carItem.Split('|');
 		for(int i = 0; i < 22; ++i)
 		{
 			Item item = new Item();
 			item.Type = (Item.GoodType)(i+1);
-			item.Amount = Convert.ToInt32(temp[i]);
+			item.Amount = Convert.ToInt32(amounts[i]);
 			GoodsArr.Add(item);
 		}
 	}
@@ -199,13 +199,13 @@ public class CarBeh : MonoBehaviour {
 	/// </summary>
 	public void LoadParts()
 	{
-		string[] temp = SaveSingleton.Instance.carPart.Split('|');
-		PartBody = (P.PART)Convert.ToInt16(temp[0]);
-		PartEngine = (P.PART)Convert.ToInt16(temp[1]);
-		PartWheel = (P.PART)Convert.ToInt16(temp[2]);
-		PartCabin = (P.PART)Convert.ToInt16(temp[3]);
-		PartTrunk = (P.PART)Convert.ToInt16(temp[4]);
-		PartFuel = (P.PART)Convert.ToInt16(temp[5]);
+		string[] parts = SaveSingleton.Instance.carPart.Split('|');
+		PartBody = (P.PART)Convert.ToInt16(parts[0]);
+		PartEngine = (P.PART)Convert.ToInt16(parts[1]);
+		PartWheel = (P.PART)Convert.ToInt16(parts[2]);
+		PartCabin = (P.PART)Convert.ToInt16(parts[3]);
+		PartTrunk = (P.PART)Convert.ToInt16(parts[4]);
+		PartFuel = (P.PART)Convert.ToInt16(parts[5]);
 	}
 	
 	public void SaveParts()

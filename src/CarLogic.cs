@@ -90,40 +90,39 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         // Stored part levels are zero-based while child names are one-based, so level 0 selects
         // "Engine/1".
         partName += (PersistenceData.Instance.SaveData.GetCurrentCarPartLevel((int)partType) + 1);
-        GameObject body = gameObject.GetNamedChildrenRecursively(partName);
+        GameObject part = gameObject.GetNamedChildrenRecursively(partName);
 
         // With no matching child the current visibility is left as it is.
-        if (body == null)
+        if (part == null)
         {
             return;
         }
 
         // Hides every sibling variant so only the chosen level shows.
-        GameObject[] carParts = body.transform.parent.gameObject.GetAllChildren();
+        GameObject[] carParts = part.transform.parent.gameObject.GetAllChildren();
 
         for (int i = 0; i < carParts.Length; i++)
         {
             carParts[i].SetActive(false);
         }
 
-        body.SetActive(true);
+        part.SetActive(true);
     }
 
     public void InitParams()
     {
-        // These level indices must match the enum values used in InitCar; levels index straight
-        // into the parts arrays with no bounds check.
-        int enginIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel(1);
+        // Levels index straight into the parts arrays with no bounds check.
+        int engineIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel((int)CARPARTSENUM.ENGINE);
 
-        Params.MotorSpeed = PersistenceData.Instance.PartsDefinitions.Cars[PersistenceData.Instance.SaveData.CurrentCar].EngineParts[enginIndex].MotorSpeed;
+        Params.MotorSpeed = PersistenceData.Instance.PartsDefinitions.Cars[PersistenceData.Instance.SaveData.CurrentCar].EngineParts[engineIndex].MotorSpeed;
 
         
-        int tankIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel(3);
+        int tankIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel((int)CARPARTSENUM.TANK);
 
         // Each run starts with a full tank.
         Params.MaxFuel = Params.CurrentFuel = PersistenceData.Instance.PartsDefinitions.Cars[PersistenceData.Instance.SaveData.CurrentCar].TankParts[tankIndex].MaxFuel;
 
-        int trunkIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel(2);
+        int trunkIndex = PersistenceData.Instance.SaveData.GetCurrentCarPartLevel((int)CARPARTSENUM.TRUNK);
 
         Params.DifficultyMultiplier = PersistenceData.Instance.PartsDefinitions.Cars[PersistenceData.Instance.SaveData.CurrentCar].TrunkParts[trunkIndex].DifficultyMultiplier;
     }
@@ -392,7 +391,7 @@ public class CarLogic : MonoBehaviourSingleton<CarLogic>
         {
             CollectMoney++;
 
-            SndManager.Instance.playSfx(GameController.Instance.CoinsSound[UnityEngine.Random.Range(0, GameController.Instance.CoinsSound.Length)], "Coin", false, 1f, 1f);//play different sounds
+            SndManager.Instance.playSfx(GameController.Instance.CoinsSound[Random.Range(0, GameController.Instance.CoinsSound.Length)], "Coin", false, 1f, 1f);//play different sounds
         }
         else if (name.Equals("Fuel"))
         {

@@ -5,40 +5,40 @@ public static class GameObjectExtensions
 {
 	public static Component GetComponentInNamedChildren(this GameObject parent, string childName, Type type)
 	{
-		Transform transform = parent.transform.Find(childName);
-		if (transform != null)
+		Transform child = parent.transform.Find(childName);
+		if (child != null)
 		{
-			return transform.GetComponent(type);
+			return child.GetComponent(type);
 		}
 		return null;
 	}
 
 	public static T GetComponentInNamedChildren<T>(this GameObject parent, string childName) where T : Component
 	{
-		Transform transform = parent.transform.Find(childName);
-		if (transform != null)
+		Transform child = parent.transform.Find(childName);
+		if (child != null)
 		{
-			return transform.GetComponent<T>();
+			return child.GetComponent<T>();
 		}
 		return null;
 	}
 
 	public static GameObject GetNamedChildren(this GameObject parent, string childName)
 	{
-		Transform transform = parent.transform.Find(childName);
-		if (transform != null)
+		Transform child = parent.transform.Find(childName);
+		if (child != null)
 		{
-			return transform.gameObject;
+			return child.gameObject;
 		}
 		return null;
 	}
 
 	public static GameObject GetNamedChildrenRecursively(this GameObject parent, string childName)
 	{
-		Transform transform = parent.transform.Find(childName);
-		if (transform != null)
+		Transform child = parent.transform.Find(childName);
+		if (child != null)
 		{
-			return transform.gameObject;
+			return child.gameObject;
 		}
 		foreach (Transform item in parent.transform)
 		{
@@ -53,10 +53,10 @@ public static class GameObjectExtensions
 
 	public static T GetComponentInNamedChildrenRecursively<T>(this GameObject parent, string childName) where T : Component
 	{
-		Transform transform = parent.transform.Find(childName);
-		if (transform != null)
+		Transform child = parent.transform.Find(childName);
+		if (child != null)
 		{
-			return transform.gameObject.GetComponent<T>();
+			return child.gameObject.GetComponent<T>();
 		}
 		foreach (Transform item in parent.transform)
 		{
@@ -79,11 +79,11 @@ public static class GameObjectExtensions
 
 	public static void RemoveAllChildrenImmediate(this GameObject parent, string name)
 	{
-		for (int num = parent.transform.childCount - 1; num >= 0; num--)
+		for (int i = parent.transform.childCount - 1; i >= 0; i--)
 		{
-			if (parent.transform.GetChild(num).name == name)
+			if (parent.transform.GetChild(i).name == name)
 			{
-				UnityEngine.Object.DestroyImmediate(parent.transform.GetChild(num).gameObject);
+				UnityEngine.Object.DestroyImmediate(parent.transform.GetChild(i).gameObject);
 			}
 		}
 	}
@@ -103,26 +103,26 @@ public static class GameObjectExtensions
 
 	public static GameObject SpawnChildFromTemplate(this GameObject parent, GameObject template, string name = null)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(template);
-		gameObject.transform.SetParent(parent.transform);
-		gameObject.transform.localScale = Vector3.one;
+		GameObject child = UnityEngine.Object.Instantiate(template);
+		child.transform.SetParent(parent.transform);
+		child.transform.localScale = Vector3.one;
 		if (!string.IsNullOrEmpty(name))
 		{
-			gameObject.name = name;
+			child.name = name;
 		}
-		return gameObject;
+		return child;
 	}
 
 	public static GameObject[] GetAllChildren(this GameObject parent)
 	{
 		Transform transform = parent.transform;
 		int childCount = transform.childCount;
-		GameObject[] array = new GameObject[childCount];
+		GameObject[] children = new GameObject[childCount];
 		for (int i = 0; i < childCount; i++)
 		{
-			array[i] = transform.GetChild(i).gameObject;
+			children[i] = transform.GetChild(i).gameObject;
 		}
-		return array;
+		return children;
 	}
 
 	public static void GetAllChildren(this GameObject parent, out System.Collections.Generic.List<GameObject> result)
@@ -143,10 +143,10 @@ public static class GameObjectExtensions
 		int childCount = transform.childCount;
 		for (int i = 0; i < childCount; i++)
 		{
-			GameObject gameObject = transform.GetChild(i).gameObject;
-			if (gameObject.name.Equals(name))
+			GameObject child = transform.GetChild(i).gameObject;
+			if (child.name.Equals(name))
 			{
-				list.Add(gameObject);
+				list.Add(child);
 			}
 		}
 		return list.ToArray();
@@ -164,14 +164,14 @@ public static class GameObjectExtensions
 
 	public static void SetPositionX_RT(this GameObject parent, float x)
 	{
-		RectTransform component = parent.GetComponent<RectTransform>();
-		component.anchoredPosition = new Vector2(x, component.anchoredPosition.y);
+		RectTransform rectTransform = parent.GetComponent<RectTransform>();
+		rectTransform.anchoredPosition = new Vector2(x, rectTransform.anchoredPosition.y);
 	}
 
 	public static void SetPositionY_RT(this GameObject parent, float y)
 	{
-		RectTransform component = parent.GetComponent<RectTransform>();
-		component.anchoredPosition = new Vector2(component.anchoredPosition.x, y);
+		RectTransform rectTransform = parent.GetComponent<RectTransform>();
+		rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, y);
 	}
 
 	public static Vector2 GetPositionRT(this GameObject parent)
@@ -191,14 +191,14 @@ public static class GameObjectExtensions
 
 	public static void SetSizeX_RT(this GameObject parent, float x)
 	{
-		RectTransform component = parent.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(x, component.sizeDelta.y);
+		RectTransform rectTransform = parent.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(x, rectTransform.sizeDelta.y);
 	}
 
 	public static void SetSizeY_RT(this GameObject parent, float y)
 	{
-		RectTransform component = parent.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(component.sizeDelta.x, y);
+		RectTransform rectTransform = parent.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, y);
 	}
 
 	public static Vector2 GetSizeRT(this GameObject parent)

@@ -57,10 +57,10 @@ public class InputController : MonoBehaviourSingleton<InputController>
 
 	private void touchBegunLogic(TouchInfo info, Ray ray)
 	{
-		RaycastHit[] array = Physics.RaycastAll(ray, 100f, SelectableMask);
-		if (array.Length > 0 && array[0].collider != null && TouchBegan(info, array[0].collider.gameObject))
+		RaycastHit[] hits = Physics.RaycastAll(ray, 100f, SelectableMask);
+		if (hits.Length > 0 && hits[0].collider != null && TouchBegan(info, hits[0].collider.gameObject))
 		{
-			SelectObject = array[0].collider.gameObject;
+			SelectObject = hits[0].collider.gameObject;
 			TouchStarted = info.Position;
 		}
 	}

@@ -26,13 +26,13 @@ public class ItemRecord : MonoBehaviour
 	{
 		Type = type;
 		shopTown = shop;
-		int num = (int)Type;
-		string text = "obj" + num;
-		if (num < 10)
+		int index = (int)Type;
+		string spriteName = "obj" + index;
+		if (index < 10)
 		{
-			text = "obj0" + num;
+			spriteName = "obj0" + index;
 		}
-		gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Goods/" + text);
+		gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Goods/" + spriteName);
 		gameObject.transform.FindChild("ItemSprite").GetComponent<UI2DSprite>().MakePixelPerfect();
 		gameObject.transform.FindChild("ItemSprite").localScale = new Vector3(0.3f, 0.3f, 0.3f);
 	}

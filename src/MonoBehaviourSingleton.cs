@@ -11,12 +11,12 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : Component
 		{
 			if (_instance == null)
 			{
-				T[] array = Object.FindObjectsOfType(typeof(T)) as T[];
-				if (array.Length > 0)
+				T[] instances = Object.FindObjectsOfType(typeof(T)) as T[];
+				if (instances.Length > 0)
 				{
-					_instance = array[0];
+					_instance = instances[0];
 				}
-				if (array.Length > 1)
+				if (instances.Length > 1)
 				{
 					Debug.LogError("There is more than one " + typeof(T).Name + " in the scene.");
 				}

@@ -30,10 +30,10 @@ public class SelecCarLogic : MonoBehaviour
         UnityEngine.SceneManagement.SceneManager.LoadScene("Gameplay");
     }
 
-    public void SetCurrentMissionAndCar(Mission misionId,int carId)
+    public void SetCurrentMissionAndCar(Mission mission,int carId)
     {
         PersistenceData.Instance.SaveData.CurrentCar = carId;
-        PersistenceData.Instance.SetCurrentMission(misionId);
+        PersistenceData.Instance.SetCurrentMission(mission);
         PersistenceData.Instance.Save();
         for (int i = 0; i < carview.Length;i++ )
         {

@@ -68,7 +68,7 @@ public class ShopTown : MonoBehaviour
 			return;
 		town.GoodsArr.Clear();
 		
-		for(int i = 1; i < 23; i ++)
+		for(int i = 1; i < (int)Item.GoodType.G_ALL_COUNT; i ++)
 		{
 			if(Random.Range(0, 100) <= (100 - Consts.PROB_NOT_ITEM))
 			{
